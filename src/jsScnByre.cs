@@ -221,9 +221,7 @@ public class jsScnByre : Scene
 		// One index mark per possible first-visible position: with 7 items and 4 visible there are
 		// 4 marks.
 		int nViewIdxNumber=m_items.Length-ITEM_CNT+1;
-		// This width counts one mark fewer than nViewIdxNumber, so the marks sit half a step right
-		// of true centre.
-		float fViewIdxWidth=(fMarkSize+fMarkGap)*(m_items.Length-ITEM_CNT)-fMarkGap;
+		float fViewIdxWidth=(fMarkSize+fMarkGap)*nViewIdxNumber-fMarkGap;
 		float fViewIdxBeginX=(ITEMS_RECT.width-fViewIdxWidth)/2;
 
 		for(i=0;i<nViewIdxNumber;++i)

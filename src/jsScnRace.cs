@@ -383,6 +383,12 @@ public class jsScnRace : Scene{
 				m_resumeCounting = true;
 		}
 		
+		if(UIUtil.ButtonAs4G(580, 406, GD.Lang()+"btnBuy", GD.Lang()+"btnBuyD", !m_bWaitingBuyItem, true)){
+			Util.PlaySound("sfxBtnDown", false);
+			m_bWaitingBuyItem = true;
+			jsScnStore.BuyItem(new ItemID[]{ItemID.None, ItemID.Food, ItemID.Chilli, ItemID.Sandglass}[(int)m_buyItemDlg]);
+		}
+		
 		if(m_bWaitingBuyItem){
 			UIUtil.DrawHorzScalableFrameAs4G(320, 210, 320, 200,
 												m_txImgset1, new Rect(722, 4, 55, 248));

@@ -1,0 +1,15 @@
+/// <summary>
+/// ItemID
+/// <para> The store's products. </para>
+/// </summary>
+[System.Serializable]
+public enum ItemID {
+	None,
+	Pursuer,
+	MagicTimer,
+	Macrobian,
+	Food,
+	Chilli,
+	Sandglass,
+	Money
+}
