@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ItemBase {
 	public const int TOOL = -1;
+	public static float STRIP_CX = 608;	// the Byre's item strip: its GUI group hides what lies beyond
 	
 	public string name;
 	public int part;		// index in Gear.PARTS, or TOOL
@@ -19,11 +20,11 @@ public class ItemBase {
 		bonus = _bonus;
 	}
 	
-	// The icon in the Byre's item group; true when tapped. A tap previews the item on the model, and an
-	// owned one is worn at once.
+	// The icon in the Byre's item group; true when tapped while it lies whole in the strip. A tap
+	// previews the item on the model, and an owned one is worn at once.
 	public virtual bool DrawItemButton(float _x, bool _selected, jsScnByre _scn, bool _enable) {
 		if (_selected) UIUtil.DrawHorzFrameAs4G(_x-8, 16, 144, 144, _scn.m_txImgset1, new Rect(847, 71, 64, 100));
-		if (!UIUtil.ButtonAs4G(_x, 24, "itm" + name, string.Empty, _enable)) return false;
+		if (!UIUtil.ButtonAs4G(_x, 24, "itm" + name, string.Empty, _enable && _x >= 0 && _x + 128 <= STRIP_CX)) return false;
 		Util.PlaySound("sfxBtnDown");
 		if (part != TOOL) {
 			if (GD.gear.IsOwned(this)) GD.gear.Wear(this); else GD.gear.Preview(this);

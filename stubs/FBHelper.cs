@@ -1,4 +1,4 @@
 // Stand-in for the Facebook plug-in: no sign-in service here, so never liked.
 public class FBHelper {
-	public static bool isFacebookLiked() => false;
+	public static bool isFacebookLiked() { return false; }
 }

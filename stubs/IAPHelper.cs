@@ -16,5 +16,5 @@ public class IAPHelper {
 	}
 	// for tests alone: the pending purchase succeeds
 	public static void Pay() { if (s_product != null && GetResult() == 0) s_paid = true; }
-	public static bool IsTimeOut() => s_product != null && GetResult() == 0 && Time.time - s_start > 10;
+	public static bool IsTimeOut() { return s_product != null && GetResult() == 0 && Time.time - s_start > 10; }
 }

@@ -1,10 +1,10 @@
 // Stand-in for Unity 4's Handheld and HideInInspector: a vibration is reported through PlayerLoop.output.
 using System;
-namespace UnityEngine;
+namespace UnityEngine {
+	public static class Handheld {
+		public static void Vibrate() { PlayerLoop.Report("vibrate"); }
+	}
 
-public static class Handheld {
-	public static void Vibrate() => PlayerLoop.Report("vibrate");
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute {}
 }
-
-[AttributeUsage(AttributeTargets.Field)]
-public class HideInInspector : Attribute {}
