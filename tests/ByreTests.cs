@@ -45,6 +45,7 @@ public class ByreTests : GameTest {
 		Drag(400, 500, -160, 0);
 		PlayerLoop.Frame();
 		Assert.Equal(32, Find("itm001_Stripe").x, 3);
+		Tap(700, 500);
 		Assert.Equal("000_Plain", GD.gear.GetSuit());
 		Drag(400, 250, 100, 0);
 		Assert.Equal(330, GameObject.Find("Turntable").transform.eulerAngles.y, 3);
