@@ -133,7 +133,7 @@ public class jsScnRace : Scene{
 	override public void DecideTalkIdx(){
 		var r = Mathf.FloorToInt(Random.Range(0, 9.9f));
 		
-		if(GD.nPlayCnt < 5 || r == 7){
+		if(GD.nPlayCnt < 5){
 			m_talkIdx = (GD.nPlayCnt+1)%2;
 		}else if (r == 7){
 			m_talkIdx = Mathf.FloorToInt(Random.Range(0, 2))%2;

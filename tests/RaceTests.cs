@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -37,6 +38,22 @@ public class RaceTests : GameTest {
 		PlayerLoop.Run(7);
 		Assert.Equal("scnResult", Level);
 		Assert.Equal(160, GD.nMoney);
+	}
+
+	[Fact]
+	public void AVeteranIsGreetedAtRandomNowAndThen() {
+		Boot("bUserGuided=1", "nPlayCnt=5");
+		Tap("en_btnNewPlay");
+		PlayerLoop.Run(2.5f);
+		jsScnRace race = (jsScnRace)GameObject.Find("Main Camera").GetComponent(typeof(jsScnRace));
+		// with the play count fixed, both of the first two greetings (x 610 and 620) still come up
+		var greetings = new HashSet<float>();
+		for (int i=0; i<90; i++) {
+			race.DecideTalkIdx();
+			PlayerLoop.Frame();
+			greetings.UnionWith(GUI.drawn.Where(d => d.name == "en_is01" && (d.rect.y == 180 && d.rect.x == 610 || d.rect.y == 190 && d.rect.x == 620)).Select(d => d.rect.x));
+		}
+		Assert.Equal(2, greetings.Count);
 	}
 
 	[Fact]
