@@ -136,7 +136,7 @@ public class jsScnRace : Scene{
 		if(GD.nPlayCnt < 5){
 			m_talkIdx = (GD.nPlayCnt+1)%2;
 		}else if (r == 7){
-			m_talkIdx = Mathf.FloorToInt(Random.Range(0, 2))%2;
+			m_talkIdx = Random.Range(0, 2);
 		}else if (r < 4){
 			m_talkIdx = 5;
 		}else if(GD.gear.GetSpeedRate() <= 108){
@@ -171,14 +171,12 @@ public class jsScnRace : Scene{
 		if(m_resumeCounting && m_startCounter.GetCount() == 0){
 			m_resumeCounting = false;
 			Pause(false);
-			var waiting = m_waitingItem;
-			if(waiting == BuyItemType.Food)
+			if(m_waitingItem == BuyItemType.Food)
 			{useFoodItem();m_waitingItem = BuyItemType.None;}
-			else if(waiting == BuyItemType.Chilli)
+			else if(m_waitingItem == BuyItemType.Chilli)
 			{useChilliItem();m_waitingItem = BuyItemType.None;}
-			else if(waiting == BuyItemType.Sandglass)
+			else if(m_waitingItem == BuyItemType.Sandglass)
 			{useSandglassItem();m_waitingItem = BuyItemType.None;}
-			else{}
 		}
 		// The failure message stays up for 1.5 s; when it runs out the waiting flag clears, which
 		// re-enables the Back and Pause buttons.
@@ -191,13 +189,11 @@ public class jsScnRace : Scene{
 		if(m_bWaitingBuyItem)
 		if(jsScnStore.GetBuyItemSetState() == 1){
 			m_bWaitingBuyItem = false;
-			var buyitem = m_buyItemDlg;
 			// A bought pack adds 3 foods, 6 chillis or 2 sandglasses, matching the dialog that was
 			// open when the purchase began.
-			if(buyitem == BuyItemType.Food)   GD.nFoods += 3;
-			else if(buyitem == BuyItemType.Chilli)   GD.nChillis += 6;
-			else if(buyitem == BuyItemType.Sandglass)   GD.nSandgls += 2;
-			else {}
+			if(m_buyItemDlg == BuyItemType.Food)   GD.nFoods += 3;
+			else if(m_buyItemDlg == BuyItemType.Chilli)   GD.nChillis += 6;
+			else if(m_buyItemDlg == BuyItemType.Sandglass)   GD.nSandgls += 2;
 			Util.PlaySound("sfxCount", false);
 			GD.Save();
 			m_fBuyFaildMsgTm = 0;
@@ -231,8 +227,7 @@ public class jsScnRace : Scene{
 			}
 		}
 		
-		var s = m_state;
-		if(s == LvlState.PREPARE)
+		if(m_state == LvlState.PREPARE)
 		{
 			if(m_startCounter.GetCount() == 0){
 				// Setting the use times to -20 puts them far in the past, so every item button is
@@ -246,7 +241,7 @@ public class jsScnRace : Scene{
 				if(GameSetting.bMusicOn) m_bgm.Play();
 			}
 		}
-		else if(s == LvlState.RUN)
+		else if(m_state == LvlState.RUN)
 		{
 			//rush animation
 			m_aniTxRush.Update();
@@ -277,7 +272,7 @@ public class jsScnRace : Scene{
 			if(m_nLife <= 0)
 				msgEnterFinalLine(EndType.YouLost);
 		}
-		else if(s == LvlState.END)
+		else if(m_state == LvlState.END)
 		{
 			if(m_sndTimeWarning != null){
 				Destroy(m_sndTimeWarning);
@@ -516,15 +511,15 @@ public class jsScnRace : Scene{
 		UIUtil.DrawTexAs4G(490, 49,		m_txImgset1, new Rect(54, 2, 62, 60));
 		// Under the warning time the clock alternates between two print styles each second, so it
 		// blinks. At 7.4 s it is floor(7.4) = 7, odd, so style 2.
-		var anitimeint = (m_fLeftTime <= WARNING_TIME) ?  (Mathf.FloorToInt(m_fLeftTime*1)%2 == 0 ? 3:2) : 3;
-		UIUtil.PrintInteger(560, 49, (int)m_fLeftTime, anitimeint, 2);
+		var nTimeStyle = (m_fLeftTime <= WARNING_TIME) ?  (Mathf.FloorToInt(m_fLeftTime)%2 == 0 ? 3:2) : 3;
+		UIUtil.PrintInteger(560, 49, (int)m_fLeftTime, nTimeStyle, 2);
 		UIUtil.DrawTexAs4G(680, 55,	m_txImgset1, new Rect(234, 13, 54, 46));
 		// The life bar is clipped to the remaining share of 54 pixels. With 3 of 5 lives it is
 		// 32.4 pixels wide.
 		UIUtil.DrawTexAs4G(680, 55,	m_txImgset1, new Rect(296, 13, 54f*m_nLife/m_nTotalLife, 46));
 		// On the last life the counter blinks once per second.
-		var anilifeint = (m_nLife == 1) ? (Mathf.FloorToInt(Time.time)%2 == 0 ? 3:2) : 3;
-		UIUtil.PrintInteger(750, 49, m_nLife, anilifeint, 0);
+		var nLifeStyle = (m_nLife == 1) ? (Mathf.FloorToInt(Time.time)%2 == 0 ? 3:2) : 3;
+		UIUtil.PrintInteger(750, 49, m_nLife, nLifeStyle, 0);
 		UIUtil.DrawTexAs4G(16, 143, m_txImgset1, new Rect(795, 6, 63, 63));
 		UIUtil.PrintInteger(85, 149, GD.nMoney, 4, 0);
 		
@@ -549,7 +544,7 @@ public class jsScnRace : Scene{
 		// next second.
 		var colTmDiff = Time.time - m_fCollideEnteredTm;
 		if(0 < colTmDiff && colTmDiff < 2){
-			GUI.color = new Color(1,1,1,1-Mathf.Clamp01( (colTmDiff-1)/1 ));
+			GUI.color = new Color(1,1,1,1-Mathf.Clamp01( colTmDiff-1 ));
 			UIUtil.DrawBGTexAs4G("PengZhuang");
 			GUI.color = new Color(1,1,1,1);
 		}
@@ -594,8 +589,7 @@ public class jsScnRace : Scene{
 		GUI.color = new Color(1,1,1,1);
 		
 		//time
-		var stateChanged = (m_state==LvlState.RUN);
-		fRecharge = stateChanged ? Mathf.Clamp01( (Time.time - m_btnSandglassTm)/10 ) : 0;
+		fRecharge = (m_state==LvlState.RUN) ? Mathf.Clamp01( (Time.time - m_btnSandglassTm)/10 ) : 0;
 		if(UIUtil.ButtonAs4G(UIUtil.SafeXPos(0, 222), 534, "btnTime", "btnTimeD", bEnableBtn && fRecharge > 0.99f)){
 			Util.PlaySound("sfxBtnDown", false);
 			if(GD.nSandgls == 0){
