@@ -143,7 +143,7 @@ public class jsScnStation : Scene {
 		if (GD.gear == null) GD.gear = new Gear();
 		// Random.Range with integer arguments excludes the maximum, so this is true in one case
 		// out of 0, 1, 2.
-		m_bNeedShowFacebookTip = (Mathf.FloorToInt(Random.Range(0,3)) == 1)?true:false;
+		m_bNeedShowFacebookTip = (Random.Range(0,3) == 1);
 		
 		GCHelper.ShowBanner();
 		
@@ -159,14 +159,13 @@ public class jsScnStation : Scene {
 	
 	#region Update
 	override public void Update() {
-		bool YES = true;
 		base.Update();
 		int i=0;
 		for (i=0; i<LEAVES_CNT; i++) m_flyLeaves[i].Update();
 		for (i=0; i<BUTTERFLY_CNT; i++) m_butterflies[i].Update();
 		
 		// 좋아요를 눌렀는지 확인
-		if (m_bSendedFacebook == YES && FBHelper.isFacebookLiked()) {
+		if (m_bSendedFacebook && FBHelper.isFacebookLiked()) {
 			Util.PlaySound("sfxClapping");
 			Util.PlaySound("sfxCount");
 			
