@@ -149,7 +149,7 @@ public class jsScnResultSuccess : Scene {
 		
 		// Rows appear cumulatively, because the enum order matches the reveal order, so state
 		// comparisons rely on that ordering.
-		if ((int)m_state >= (int)ResultState.CNT_TONG) {
+		if (m_state >= ResultState.CNT_TONG) {
 			// 뮤통
 			UIUtil.DrawTexAs4G(192,160, m_txImgset1, new Rect(086, 110, 98, 122));
 			UIUtil.DrawTexAs4G(330,200, m_txNumbers, new Rect(437,206,42,60));
@@ -158,7 +158,7 @@ public class jsScnResultSuccess : Scene {
 			UIUtil.PrintInteger(640,200, GD.MARK_RATE_MUTONG*m_nMuTongCnt, 2);
 		}
 		
-		if ((int)m_state >= (int)ResultState.CNT_COCK) {
+		if (m_state >= ResultState.CNT_COCK) {
 			// 써커
 			UIUtil.DrawTexAs4G(178,270, m_txImgset1, new Rect(194, 114, 113, 114));
 			UIUtil.DrawTexAs4G(330,310, m_txNumbers, new Rect(437,206,42,60));
@@ -167,7 +167,7 @@ public class jsScnResultSuccess : Scene {
 			UIUtil.PrintInteger(640,310, GD.MARK_RATE_COCK*m_nCockCnt, 2);
 		}
 		
-		if ((int)m_state >= (int)ResultState.CNT_PIG) {
+		if (m_state >= ResultState.CNT_PIG) {
 			// 돼지
 			UIUtil.DrawTexAs4G(182,400, m_txImgset1, new Rect(360, 007, 115,103));
 			UIUtil.DrawTexAs4G(330,420, m_txNumbers, new Rect(437,206,42,60));
@@ -176,7 +176,7 @@ public class jsScnResultSuccess : Scene {
 			UIUtil.PrintInteger(640,420, GD.MARK_RATE_PIG*m_nPigCnt, 2);
 		}
 		
-		if ((int)m_state >= (int)ResultState.SHOW_TOTALSCORE) {
+		if (m_state >= ResultState.SHOW_TOTALSCORE) {
 			// 종합점수
 			int nScoreLength = 1;
 			// Digit count of the score; Log10 is undefined at 0, so a score of 0 keeps length 1.
@@ -191,7 +191,7 @@ public class jsScnResultSuccess : Scene {
 			UIUtil.PrintInteger((int)(480-nScoreLength*54f/2),46, GD.nCurrScore, 1);
 		}
 		
-		if ((int)m_state >= (int)ResultState.SHOW_TROPHY) {
+		if (m_state >= ResultState.SHOW_TROPHY) {
 			// 트로피
 			int nRank = GD.GetRank();
 			Rect[] aTrophyRects = new Rect[] {
