@@ -20,8 +20,6 @@ public class StoreItem {
 	
 	// constructor
 	public StoreItem(int _type, ItemID _id, string _icon, string _bundle, string _title, string _tip, string _money) {
-		// The None assignment is immediately overwritten by _id.
-		id = ItemID.None;
 		type = _type;
 		id = _id;
 		icon = _icon;

@@ -70,7 +70,7 @@ public class jsScnCredits : Scene
 				float fx=700-m_nameRCs[i].width/2;
 				// Names are stacked 50 units apart in array order, not by their source rectangle
 				// positions.
-				float fy=m_curTopY+50*i;;
+				float fy=m_curTopY+50*i;
 
 				// Y is floored so the clipped source rectangle lines up on whole pixels.
 				DrawWithinClipRectVert(fx,Mathf.FloorToInt(fy),m_txImgset2,m_nameRCs[i],CLIP_RECT);
@@ -83,7 +83,6 @@ public class jsScnCredits : Scene
 		// Skips names entirely above or below the clip region.
 		if (_y+_rcSrc.height<_rcClip.y || _y>_rcClip.y+_rcClip.height) return; //out of range
 
-		float x=_x;
 		float y=_y;
 		Rect rcSrc=_rcSrc;
 		
@@ -95,6 +94,6 @@ public class jsScnCredits : Scene
 		}
 		// Trims the bottom of the source so nothing is drawn past the clip's lower edge.
 		if (y+rcSrc.height>_rcClip.y+_rcClip.height) rcSrc.height-=(y+rcSrc.height-(_rcClip.y+_rcClip.height));
-		UIUtil.DrawTexAs4G(x,y,_tx,rcSrc);
+		UIUtil.DrawTexAs4G(_x,y,_tx,rcSrc);
 	}
 }
